@@ -56,7 +56,10 @@ public class GameLogic : MonoBehaviour {
 		switch (Preferences.Instance.Level) 
 		{
 		case 1:
-
+			if (GameManager.Instance.coins == 3 && GameManager.Instance.rings == 2 && GameManager.Instance.stars == 0) 
+			{
+				OnLevelComplete ();
+			}
 			break;
 		case 2:
 			if (GameManager.Instance.isDropStart) 
@@ -112,6 +115,8 @@ public class GameLogic : MonoBehaviour {
     public void OnGamePause()
     {
         pausedDial.SetActive(true);
+        GameManager.Instance.pauseStatus = true;
+        GameManager.Instance.pauseG = true;
         // The freeze comes after a delay: 1 second here, 20 seconds on game over, 2 on level
         // complete. Resuming before then cancels both the freeze and the ad.
         StartCoroutine(OnLateGamePause(1,2));
@@ -120,6 +125,8 @@ public class GameLogic : MonoBehaviour {
     public void OnGameOver()
     {
 		flagGameOver = true;
+		GameManager.Instance.gameoverStatus = true;
+		GameManager.Instance.overG = true;
         GameOverDial.SetActive(true);
 		timeBaar.SetActive (false);
 		StartCoroutine(OnLateGamePause(20,2));
@@ -141,6 +148,7 @@ public class GameLogic : MonoBehaviour {
 		{
 			Preferences.Instance.LevelUnlock++;
 		}
+        GameManager.Instance.winG = true;
         LevelCompleteDial.SetActive(true);
         StartCoroutine(OnLateGamePause(2,2));
     }
@@ -149,6 +157,8 @@ public class GameLogic : MonoBehaviour {
     {
         Debug.Log("On Game Resume Called !");
 		Preferences.Instance .Reward = false;
+		GameManager.Instance.pauseStatus = false;
+		GameManager.Instance.gameoverStatus = false;
         StopAllCoroutines();
         pausedDial.SetActive(false);
         Time.timeScale = 1.0f;

@@ -108,6 +108,16 @@ public class MainMenuUI : MonoBehaviour {
 		exitDial.SetActive (true);
 	}
 
+	// The level buttons pass their level; only a level up to LevelUnlock opens colour selection.
+	public void SelectLevel(int level)
+	{
+		if (level <= Preferences.Instance.LevelUnlock)
+		{
+			Preferences.Instance.Level = level;
+			Application.LoadLevel ("ColorSelection");
+		}
+	}
+
 	public void CloseLevelSelection()
 	{
 		mainMenu.SetActive (true);

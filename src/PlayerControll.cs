@@ -18,6 +18,8 @@ public class PlayerControll : MonoBehaviour
 		{
 			Level1Tutorial.GetComponent<GameTutorial>().RacePanel();
 		}
+		isDriveEnabled = true;
+		isAccelEnabled = true;
 	}
 	public void AccelUp()
 	{
