@@ -124,6 +124,10 @@ public class GameLogic : MonoBehaviour {
 
     public void OnGameOver()
     {
+		if (GameOverDial.activeSelf)
+		{
+			return;
+		}
 		flagGameOver = true;
 		GameManager.Instance.gameoverStatus = true;
 		GameManager.Instance.overG = true;
@@ -136,6 +140,10 @@ public class GameLogic : MonoBehaviour {
     {
 		GameManager.Instance.isDropStart = false;
 		GameManager.Instance.isDropEnd = false;
+		if (LevelCompleteDial.activeSelf)
+		{
+			return;
+		}
         if (Preferences.Instance.Level == 6)
         {
             nxtBtn.SetActive(false);

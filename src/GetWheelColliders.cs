@@ -29,10 +29,11 @@ public class GetWheelColliders : MonoBehaviour {
 	void FixedUpdate () {
 		if(wheelColliderFind) {
 			// True only while all four wheels report no ground hit.
-			if(inSpace && !wheel1.GetComponent<WheelCollider>().GetGroundHit(out hit) && 
+			bool inAir = !wheel1.GetComponent<WheelCollider>().GetGroundHit(out hit) && 
 			   !wheel2.GetComponent<WheelCollider>().GetGroundHit(out hit) && 
 			   !wheel3.GetComponent<WheelCollider>().GetGroundHit(out hit) && 
-			   !wheel4.GetComponent<WheelCollider>().GetGroundHit(out hit)) {
+			   !wheel4.GetComponent<WheelCollider>().GetGroundHit(out hit);
+			if(inSpace && inAir) {
 				soundDrop = true;
 				inSpace = false;
 				// One fifth of normal speed; the IsPlaying check keeps a running stunt from
@@ -45,7 +46,7 @@ public class GetWheelColliders : MonoBehaviour {
 					Go.SetActive(false);
 				}
 			}
-			else {
+			else if(!inAir) {
 				inSpace = true;
 				foreach(GameObject Go in Particals) {
 					Go.SetActive(true);

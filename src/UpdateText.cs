@@ -51,7 +51,7 @@ public class UpdateText : MonoBehaviour {
 		}
 		//update car speed
 
-		if (Mathf.Ceil (GetComponent<Rigidbody> ().velocity.magnitude * 3) == 1) {
+		if (Mathf.Ceil (GetComponent<Rigidbody> ().velocity.magnitude * 3) <= 1) {
 			speedText.text = "km:" + 0;
 			foreach (GameObject p in particals) {
 					p.SetActive (false);
@@ -138,7 +138,7 @@ public class UpdateText : MonoBehaviour {
 			// Runs every physics step while touching the ground. The slider clamps at maxValue, so
 			// with damage at 100, 500 steps of 0.2 land on 100 exactly.
 			damageSlider.value += 0.2f ;
-			if(damageSlider.value == 100)
+			if(damageSlider.value == 100 && !isOnce)
 			{
 				isOnce = true;
 				GameObject dead12 = (GameObject) Instantiate(dead.gameObject , transform.position , transform.rotation);

@@ -48,6 +48,7 @@ namespace UnityEngine
 		}
 
 		public GameObject gameObject { get { return this; } }
+		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		internal bool Kept { get { return keep || transform.parent != null && transform.parent.gameObject.Kept; } }
 		public Animation animation { get { return GetComponent<Animation> (); } }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -26,6 +27,8 @@ public class GameTests
 	static string Text (string name) { return Engine.FindAny (name).GetComponent<Text> ().text; }
 	static Vector3 Position (string name) { return Engine.FindAny (name).transform.position; }
 	static GameManager State { get { return GameManager.Instance; } }
+	// Coroutines, Invokes and timed Destroys that are still waiting.
+	static int Waiting { get { return ((System.Collections.IList)typeof (Engine).GetField ("timers", BindingFlags.NonPublic | BindingFlags.Static).GetValue (null)).Count; } }
 
 	static void StartLevel1 ()
 	{
@@ -179,6 +182,9 @@ public class GameTests
 		Assert.Equal ("0/3", Text ("CoinsText"));
 		Run ("wait 178");
 		Assert.True (Active ("GameOverDial"));
+		int waiting = Waiting;
+		Run ("wait 1");
+		Assert.Equal (waiting, Waiting);
 	}
 
 	[Fact]
@@ -229,6 +235,10 @@ public class GameTests
 		Collect (0, 0, 1);
 		Assert.True (Active ("LevelCompleteDial") && !Active ("nxtBtn"));
 		Assert.Equal (6, Preferences.Instance.LevelUnlock);
+		Run ("wait 2.1");
+		int waiting = Waiting;
+		Run ("wait 1");
+		Assert.Equal (waiting, Waiting);
 	}
 
 	[Fact]
