@@ -149,10 +149,9 @@ public class GameLogic : MonoBehaviour {
             nxtBtn.SetActive(false);
         }
 
-		int unLockLevel = Preferences.Instance.LevelUnlock;
 		// Only finishing the highest unlocked level unlocks a new one, capped at 6. With
 		// LevelUnlock 3, finishing level 3 makes it 4, while replaying level 2 leaves it at 3.
-		if( Preferences.Instance.Level == unLockLevel && Preferences.Instance.Level < 6 ) 
+		if( Preferences.Instance.Level == Preferences.Instance.LevelUnlock && Preferences.Instance.Level < 6 ) 
 		{
 			Preferences.Instance.LevelUnlock++;
 		}
