@@ -141,10 +141,10 @@ public class UpdateText : MonoBehaviour {
 			if(damageSlider.value == 100 && !isOnce)
 			{
 				isOnce = true;
-				GameObject dead12 = (GameObject) Instantiate(dead.gameObject , transform.position , transform.rotation);
+				GameObject deadCopy = (GameObject) Instantiate(dead.gameObject , transform.position , transform.rotation);
 		    	// DontRequireReceiver keeps this silent if nothing on GameLogic handles gameOver.
 		    	GameObject.Find ("GameLogic").SendMessage ("gameOver", 0, SendMessageOptions.DontRequireReceiver);
-				Destroy(dead12 , 5)  ;
+				Destroy(deadCopy , 5)  ;
 			}
 		}
 		if(col.gameObject.tag == "DropStart")
